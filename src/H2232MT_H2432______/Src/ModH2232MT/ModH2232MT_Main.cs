@@ -1,5 +1,4 @@
 using GrapeCity.ActiveReports.Export.Pdf.Section;
-using GrapeCity.ActiveReports.Extensibility.Renderer;
 using Microsoft.VisualBasic;
 using Oracle.DataAccess.Client;
 using System;
@@ -9,7 +8,7 @@ using System.Windows.Forms;
 
 namespace H2232MT
 {
-    internal static class ModH2232MT_Main
+    internal static partial class ModH2232MT_Main
     {
 
         //****************************************************

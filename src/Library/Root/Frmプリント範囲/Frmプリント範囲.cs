@@ -59,7 +59,7 @@ namespace Frmプリント範囲
             txt年月日２To = fncTxt("～", 42, 140);
             rbn1 = fncRbn("層区分", 10, new[] { "メーカー", "部門" }, e => Rbn1Chg?.Invoke(e));
             rbn2 = fncRbn("集計区分", 130, new[] { "日次", "週", "月次", "4半期", "年次", "期間" }, e => Rbn2Chg?.Invoke(e));
-            chk3_1 = new CheckBox { Text = "ＣＳＶ合計行なし", Width = 200 };
+            chk3_1 = new CheckBox { Text = "ＣＳＶ合計行なし" };
             chk3_1.SetBounds(10, 300, 200, 24);
             lst店舗.SetBounds(420, 50, 110, 250);
             lst季節.SetBounds(540, 50, 110, 250);
@@ -244,7 +244,7 @@ namespace Frmプリント範囲
             {
                 int intNo = i + 1;
                 rbn[i] = new RadioButton { Text = strText[i] };
-                rbn[i].SetBounds(10 + i / 3 * 130, 20 + i % 3 * 28, 120, 24);
+                rbn[i].SetBounds(10 + i / 3 * 130, 20 + i % 3 * 28, 95, 24);
                 rbn[i].CheckedChanged += (s, e) =>
                 {
                     if (rbn[intNo - 1].Checked)

@@ -26,7 +26,7 @@ namespace H2232MT.Tests
         [Fact]
         public void Report_F5_F12_shows_pages_in_a_window()
         {
-            ModH2232MT_Main.gintIniTotalPage = 1;
+            Prog.Run(() => ModH2232MT_Main.gintIniTotalPage = 1);
             Prog.Exec(ModH2232MT_Main.C_F印刷);
             Prog.Run(() =>
             {
@@ -44,7 +44,8 @@ namespace H2232MT.Tests
         [Fact]
         public void Pdf_F7_F12_exports_pages_under_the_pdf_path()
         {
-            string strDir = ModH2232MT_Main.gstrIniPDF_PATH;
+            string strDir = null;
+            Prog.Run(() => strDir = ModH2232MT_Main.gstrIniPDF_PATH);
             if (Directory.Exists(strDir)) Directory.Delete(strDir, true);
             Prog.Exec(ModH2232MT_Main.C_FＰＤＦ);
             string strFile = Directory.GetFiles(strDir, "H2232MT_*.pdf").Single();

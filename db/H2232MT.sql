@@ -19,7 +19,7 @@ INSERT INTO TENPO_M VALUES (1, '本店'), (2, '駅前店'), (3, '郊外店');
 INSERT INTO MAKER_M VALUES (101, 'アルファ商事'), (102, 'ベータ工業'), (103, 'ガンマ製作所');
 INSERT INTO SIIRE_M VALUES (7001, '東日本卸'), (7002, '西日本卸');
 INSERT INTO BUMON_M VALUES (10, '衣料'), (20, '雑貨');
-INSERT INTO HINBAN_M VALUES (101, 'A-100', 'シャツ'), (101, 'A-200', 'パンツ'), (102, 'B-100', 'マグカップ'), (103, 'C-100', 'タオル');
+INSERT INTO HINBAN_M VALUES (101, 'A-100', 'シャツ'), (101, 'A-200', 'パンツ'), (102, 'B-100', 'マグカップ'), (103, 'C-100', 'タオル "大判",白');
 INSERT INTO KISETU_M VALUES (1, '春'), (2, '夏'), (3, '秋'), (4, '冬');
 INSERT INTO MSG_M VALUES
   (17, '入力内容に誤りがあります。'),

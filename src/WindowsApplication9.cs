@@ -492,14 +492,14 @@ namespace H2232MT {
                         mstrData = mstrData + "" + "店舗合計" + ",";
                     } else {
                         mstrData = mstrData + Strings.Format(Conversions.ToInteger(mRow["TENPO"]), "#0") + ",";
-                        mstrData = mstrData + ModH2232MT_Main.fncTenpo_Nm_Get(Conversions.ToInteger(mRow["TENPO"])) + "" + ",";
+                        mstrData = mstrData + FncCSV_Item(ModH2232MT_Main.fncTenpo_Nm_Get(Conversions.ToInteger(mRow["TENPO"]))) + "" + ",";
                     }
                     mstrData = mstrData + Strings.Format(Conversions.ToInteger(mRow["MAKER"]), "#0") + ",";
-                    mstrData = mstrData + ModH2232MT_Main.FncMAKER_Nm_Get(Conversions.ToInteger(mRow["MAKER"])) + ",";
+                    mstrData = mstrData + FncCSV_Item(ModH2232MT_Main.FncMAKER_Nm_Get(Conversions.ToInteger(mRow["MAKER"]))) + ",";
                     mstrData = mstrData + Conversions.ToString(mRow["HINBAN"]) + ",";
 
                     if (ModH2232MT_Main.gintRbn1_Type == 1) {
-                        mstrData = mstrData + ModH2232MT_Main.gFnc品番名称取得(Conversions.ToInteger(mRow["MAKER"]), Conversions.ToString(mRow["HINBAN"])) + ",";
+                        mstrData = mstrData + FncCSV_Item(ModH2232MT_Main.gFnc品番名称取得(Conversions.ToInteger(mRow["MAKER"]), Conversions.ToString(mRow["HINBAN"]))) + ",";
                     } else if (ModH2232MT_Main.gintRbn1_Type == 2) {
                         mstrData = mstrData + "" + ",";
                     }
@@ -538,6 +538,15 @@ namespace H2232MT {
                 functionReturnValue = false;
             }
             return functionReturnValue;
+        }
+
+        //ＣＳＶの項目 (カンマ・引用符・改行を含む時は引用符で囲む)
+        private static string FncCSV_Item(string strData)
+        {
+            if (strData.IndexOfAny(new char[] { ',', '"', '\r', '\n' }) < 0) {
+                return strData;
+            }
+            return "\"" + strData.Replace("\"", "\"\"") + "\"";
         }
 
     }

@@ -11,19 +11,19 @@ namespace H2232MT
 		private bool fnc実行条件チェック()
 		{
 			bool blnRtn = true;
-			Frmプリント範囲.mFrmプリント範囲 fFrmPrnId = ModH2232MT_Main.gFrmプリント範囲;
-			if (fFrmPrnId.mblnERR_On)
+			Frmプリント範囲.mFrmプリント範囲 objFrmP = ModH2232MT_Main.gFrmプリント範囲;
+			if (objFrmP.mblnERR_On)
 			{
-				clsCommDB.mclsCommDB oCommDB = ModH2232MT_Main.gobjCommDB;
-				if (oCommDB.FncGET_MSG(17, 17))
+				clsCommDB.mclsCommDB wobjMsg = ModH2232MT_Main.gobjCommDB;
+				if (wobjMsg.FncGET_MSG(17, 17))
 				{
-					ModH2232MT_Main.gFrmプリント範囲.CntFP.mcntFPstrMsg = oCommDB.mstrMsg_1;
+					ModH2232MT_Main.gFrmプリント範囲.CntFP.mcntFPstrMsg = wobjMsg.mstrMsg_1;
 				}
-				oCommDB = null;
-				fFrmPrnId.CntFP.cntsubFP_Disp(5);
+				wobjMsg = null;
+				objFrmP.CntFP.cntsubFP_Disp(5);
 				blnRtn = false;
 			}
-			fFrmPrnId = null;
+			objFrmP = null;
 			return blnRtn;
 		}
 
@@ -31,73 +31,73 @@ namespace H2232MT
 		{
 			int i = 0;
 			int cnt = 0;
-			Frm集計明細.mFrm集計明細 Frm集計明細Id = ModH2232MT_Main.gFrm集計明細;
-			Frm集計明細Id.sub取得_new();
-			Frm集計明細Id.sub明細_new();
-			Frm集計明細Id.gPara取得[39].blnGetFlag = true;
-			Frm集計明細Id.gPara明細[6].blnGetFlag = true;
-			Frm集計明細Id.sub基本Group_new();
-			Frm集計明細Id.subGroup_new();
-			Frm集計明細Id.gPara基本[3].intGroup = 0;
+			Frm集計明細.mFrm集計明細 objFrm = ModH2232MT_Main.gFrm集計明細;
+			objFrm.sub取得_new();
+			objFrm.sub明細_new();
+			objFrm.gPara取得[39].blnGetFlag = true;
+			objFrm.gPara明細[6].blnGetFlag = true;
+			objFrm.sub基本Group_new();
+			objFrm.subGroup_new();
+			objFrm.gPara基本[3].intGroup = 0;
 			if (ModH2232MT_Main.gintRbn1_Type == 1)
 			{
 				// メーカー単位
-				Frm集計明細Id.gPara基本[ModH2232MT_Main.gint_基本8Maker].intGroup = 1;
+				objFrm.gPara基本[ModH2232MT_Main.gint_基本8Maker].intGroup = 1;
 			}
 			else if (ModH2232MT_Main.gintRbn1_Type == 2)
 			{
 				// 部門＆ホッヒキ単位
-				Frm集計明細Id.gPara基本[6].intGroup = 1;
+				objFrm.gPara基本[6].intGroup = 1;
 			}
-			Frm集計明細Id.gPara基本[26].intGroup = 2;
-			Frm集計明細Id.gudtOutTable_1.Clear();
-			Frm集計明細Id.ShowDialog();
-			cnt = Frm集計明細Id.gudtOutTable_1.Rows.Count;
+			objFrm.gPara基本[26].intGroup = 2;
+			objFrm.gudtOutTable_1.Clear();
+			objFrm.ShowDialog();
+			cnt = objFrm.gudtOutTable_1.Rows.Count;
 			i = 0;
 			var loopTo = (int)(cnt - 1);
 			for (i = 0; i <= loopTo; i++)
 			{
-				subdtbDataTable_To_dtbKyaku(int期間, 1, Frm集計明細Id.gudtOutTable_1.Rows[i]);
+				subdtbDataTable_To_dtbKyaku(int期間, 1, objFrm.gudtOutTable_1.Rows[i]);
 			}
 
 
 
-			Frm集計明細Id.sub基本Group_new();
-			Frm集計明細Id.subGroup_new();
-			Frm集計明細Id.gPara基本[3].intGroup = 0;
+			objFrm.sub基本Group_new();
+			objFrm.subGroup_new();
+			objFrm.gPara基本[3].intGroup = 0;
 			if (ModH2232MT_Main.gintRbn1_Type == 1)
 			{
 				// メーカー単位
-				Frm集計明細Id.gPara基本[ModH2232MT_Main.gint_基本8Maker].intGroup = 1;
+				objFrm.gPara基本[ModH2232MT_Main.gint_基本8Maker].intGroup = 1;
 			}
 			else if (ModH2232MT_Main.gintRbn1_Type == 2)
 			{
 				// 部門＆ホッヒキ単位
-				Frm集計明細Id.gPara基本[6].intGroup = 1;
+				objFrm.gPara基本[6].intGroup = 1;
 			}
-			Frm集計明細Id.gudtOutTable_1.Clear();
-			Frm集計明細Id.ShowDialog();
-			cnt = Frm集計明細Id.gudtOutTable_1.Rows.Count;
+			objFrm.gudtOutTable_1.Clear();
+			objFrm.ShowDialog();
+			cnt = objFrm.gudtOutTable_1.Rows.Count;
 			i = 0;
 			var loopTo1 = (int)(cnt - 1);
 			for (i = 0; i <= loopTo1; i++)
 			{
-				subdtbDataTable_To_dtbKyaku(int期間, 2, Frm集計明細Id.gudtOutTable_1.Rows[i]);
+				subdtbDataTable_To_dtbKyaku(int期間, 2, objFrm.gudtOutTable_1.Rows[i]);
 			}
 
-			Frm集計明細Id.sub基本Group_new();
-			Frm集計明細Id.subGroup_new();
-			Frm集計明細Id.gPara基本[3].intGroup = 0;
-			Frm集計明細Id.gudtOutTable_1.Clear();
-			Frm集計明細Id.ShowDialog();
-			cnt = Frm集計明細Id.gudtOutTable_1.Rows.Count;
+			objFrm.sub基本Group_new();
+			objFrm.subGroup_new();
+			objFrm.gPara基本[3].intGroup = 0;
+			objFrm.gudtOutTable_1.Clear();
+			objFrm.ShowDialog();
+			cnt = objFrm.gudtOutTable_1.Rows.Count;
 			i = 0;
 			var loopTo2 = (int)(cnt - 1);
 			for (i = 0; i <= loopTo2; i++)
 			{
-				subdtbDataTable_To_dtbKyaku(int期間, 3, Frm集計明細Id.gudtOutTable_1.Rows[i]);
+				subdtbDataTable_To_dtbKyaku(int期間, 3, objFrm.gudtOutTable_1.Rows[i]);
 			}
-			Frm集計明細Id = null;
+			objFrm = null;
 		}
 
 		private void subdtbDataTable_To_dtbKyaku(int int期間, int intType, DataRow dROW)

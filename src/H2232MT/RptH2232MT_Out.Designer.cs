@@ -70,8 +70,8 @@ namespace H2232MT
                 fncCtl(GrpFMAKER, new TextBox { Name = s }, "");
                 fncCtl(GrpFTENPO, new TextBox { Name = s }, "");
             }
-            DataInitialize += RptMT2222_Out_DataInitialize;
-            FetchData += RptMT2222_Out2_FetchData;
+            DataInitialize += RptH2232MT_Out_DataInitialize;
+            FetchData += RptH2232MT_Out_FetchData;
             Detail.Format += Detail_Format;
             GrpHmaker.Format += GrpHmaker_Format;
             GrpFMAKER.Format += GrpFMAKER_Format;

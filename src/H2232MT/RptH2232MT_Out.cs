@@ -15,7 +15,7 @@ namespace H2232MT
     public partial class RptH2232MT_Out : GrapeCity.ActiveReports.SectionReport
     {
 
-        private void RptMT2222_Out_DataInitialize(object sender, System.EventArgs e)
+        private void RptH2232MT_Out_DataInitialize(object sender, System.EventArgs e)
         {
             //======================================
             //        初期化
@@ -139,7 +139,7 @@ namespace H2232MT
         }
 
 
-        private void RptMT2222_Out2_FetchData(object sender, GrapeCity.ActiveReports.SectionReport.FetchEventArgs eArgs)
+        private void RptH2232MT_Out_FetchData(object sender, GrapeCity.ActiveReports.SectionReport.FetchEventArgs eArgs)
         {
             //======================================
             //        データ設定

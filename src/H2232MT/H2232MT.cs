@@ -53,9 +53,7 @@ namespace H2232MT
 			objFrm.gudtOutTable_1.Clear();
 			objFrm.ShowDialog();
 			cnt = objFrm.gudtOutTable_1.Rows.Count;
-			i = 0;
-			var loopTo = (int)(cnt - 1);
-			for (i = 0; i <= loopTo; i++)
+			for (i = 0; i < cnt; i++)
 			{
 				subdtbDataTable_To_dtbKyaku(int期間, 1, objFrm.gudtOutTable_1.Rows[i]);
 			}
@@ -78,9 +76,7 @@ namespace H2232MT
 			objFrm.gudtOutTable_1.Clear();
 			objFrm.ShowDialog();
 			cnt = objFrm.gudtOutTable_1.Rows.Count;
-			i = 0;
-			var loopTo1 = (int)(cnt - 1);
-			for (i = 0; i <= loopTo1; i++)
+			for (i = 0; i < cnt; i++)
 			{
 				subdtbDataTable_To_dtbKyaku(int期間, 2, objFrm.gudtOutTable_1.Rows[i]);
 			}
@@ -91,9 +87,7 @@ namespace H2232MT
 			objFrm.gudtOutTable_1.Clear();
 			objFrm.ShowDialog();
 			cnt = objFrm.gudtOutTable_1.Rows.Count;
-			i = 0;
-			var loopTo2 = (int)(cnt - 1);
-			for (i = 0; i <= loopTo2; i++)
+			for (i = 0; i < cnt; i++)
 			{
 				subdtbDataTable_To_dtbKyaku(int期間, 3, objFrm.gudtOutTable_1.Rows[i]);
 			}
@@ -136,15 +130,15 @@ namespace H2232MT
 						{
 							ModH2232MT_Main.gItemData.intMaker = Conversions.ToInteger(dROW["GBUMON"]);
 						}
-						ModH2232MT_Main.gItemData.strHinban = "zzzzzzzzzzzzzzz";
+						ModH2232MT_Main.gItemData.strHinban = C_合計品番;
 						break;
 					}
 				case 3:
 					{
 						// 店舗、＆メーカー（＆品番）
 						ModH2232MT_Main.gItemData.intTenpo = Conversions.ToInteger(dROW["GTENPO"]);
-						ModH2232MT_Main.gItemData.intMaker = 999999999;
-						ModH2232MT_Main.gItemData.strHinban = "zzzzzzzzzzzzzzz";
+						ModH2232MT_Main.gItemData.intMaker = C_店舗計メーカー;
+						ModH2232MT_Main.gItemData.strHinban = C_合計品番;
 						break;
 					}
 			}

@@ -477,10 +477,7 @@ namespace H2232MT
 
         public static string fncTenpo_Nm_Get(int intCd)
         {
-            string functionReturnValue = null;
-
-            functionReturnValue = gFrmプリント範囲.fncTenpo_Nm_Get(intCd);
-            return functionReturnValue;
+            return gFrmプリント範囲.fncTenpo_Nm_Get(intCd);
         }
 
 
@@ -536,13 +533,7 @@ namespace H2232MT
         //***************************
         public static string gFnc品番名称取得(int intMaker, string strHinban)
         {
-            string functionReturnValue = null;
-
-            functionReturnValue = "";
-            functionReturnValue = gFrmプリント範囲.fncHINBAN_Nm_Get(intMaker, strHinban);
-
-            return functionReturnValue;
-
+            return gFrmプリント範囲.fncHINBAN_Nm_Get(intMaker, strHinban);
         }
 
     }

@@ -23,7 +23,7 @@ namespace H2232MT
             //ページ数印刷
             if (ModH2232MT_Main.gintIniTotalPage == 1)
             {
-                Label6.Left = (float)9.66;
+                Label6.Left = 9.66F;
                 txtTotalPage.SummaryRunning = GrapeCity.ActiveReports.SectionReportModel.SummaryRunning.All;
                 txtPage.Visible = false;
                 Label5.Visible = false;
@@ -308,13 +308,8 @@ namespace H2232MT
                 }
                 else
                 {
-                    decimal KOSU;
-                    decimal TEMP;
-                    KOSU = 0;
-                    TEMP = 0;
-                    KOSU = Conversions.ToDecimal(mRow_Main["D_KOSU"]) / Conversions.ToDecimal(row["D_KYAKU"]) * 10;
-                    TEMP = Convert.ToInt32(Conversion.Fix(KOSU));
-                    KOSU = TEMP / 10;
+                    decimal KOSU = Conversions.ToDecimal(mRow_Main["D_KOSU"]) / Conversions.ToDecimal(row["D_KYAKU"]) * 10;
+                    KOSU = Conversion.Fix(KOSU) / 10;
                     Fields["KOSU_K_POINT"].Value = Strings.Format(KOSU, "##,###,##0.0");
                 }
             }

@@ -1,10 +1,7 @@
-using System.Resources;
 using System;
 using System.Data;
-using System.IO.Ports;
 using System.Linq;
 using System.Windows.Forms;
-using System.Data.OleDb;
 using Microsoft.VisualBasic;
 using Microsoft.VisualBasic.CompilerServices;
 namespace H2232MT {
@@ -31,7 +28,7 @@ namespace H2232MT {
 			
 			objFrm.ShowDialog();
 
-            mdecRec_Cnt = System.Convert.ToDecimal(mdecRec_Cnt + (decimal)objFrm.gudtOutTable_1.Rows.Count);
+            mdecRec_Cnt = mdecRec_Cnt + objFrm.gudtOutTable_1.Rows.Count;
 			objFrm = null;
 			
 			//Frm集計明細データをテーブルへ
@@ -77,7 +74,7 @@ namespace H2232MT {
             //Frm集計明細＆テーブルＡ呼出
             objFrm1.ShowDialog();
 
-            mdecRec_Cnt = System.Convert.ToDecimal(mdecRec_Cnt + (decimal)objFrm1.gudtOutTable_1.Rows.Count);
+            mdecRec_Cnt = mdecRec_Cnt + objFrm1.gudtOutTable_1.Rows.Count;
             objFrm1 = null;
 
             subdtbData_To_dtbMain_Syori(2);
@@ -160,8 +157,7 @@ namespace H2232MT {
 
 		public void gFrmプリント範囲_Rbn1Chg(int e)
 		{
-			int intCase = e;
-			switch (intCase) {
+			switch (e) {
 				case 1:
 					break;
 				case 2:
@@ -178,8 +174,7 @@ namespace H2232MT {
 
 		public void gFrmプリント範囲_Rbn2Chg(int e)
 		{
-			int intCase = e;
-			switch (intCase) {
+			switch (e) {
 				case 1:
 					break;
 				case 2:
@@ -196,8 +191,7 @@ namespace H2232MT {
 
 		public void gFrmプリント範囲_Rbn3Chg(int e)
 		{
-			int intCase = e;
-			switch (intCase) {
+			switch (e) {
 				case 1:
 					break;
 				case 2:
@@ -214,8 +208,7 @@ namespace H2232MT {
 
 		public void gFrmプリント範囲_Chk1Chg(int e)
 		{
-			int intCase = e;
-			switch (intCase) {
+			switch (e) {
 				case 1:
 					break;
 				case 2:
@@ -232,8 +225,7 @@ namespace H2232MT {
 
 		public void gFrmプリント範囲_Chk2Chg(int e)
 		{
-			int intCase = e;
-			switch (intCase) {
+			switch (e) {
 				case 1:
 					break;
 				case 2:
@@ -254,9 +246,7 @@ namespace H2232MT {
 			if (mintBakGot_e != e) {
 
 				mintBakGot_e = e;
-				int intCase = e;
-				
-				switch (intCase) {
+				switch (e) {
 					case 105:
 						if ((mblnkisetFree_Get == false)) {
 							objFrmP.Sub季節自由選択();
@@ -286,7 +276,7 @@ namespace H2232MT {
             ModH2232MT_Main.gFrmプリント範囲.CntFP.cntsubFP_Disp(5);
 
             //ＣＳＶファイル作成のためのダイアログを開く
-            ModH2232MT_Main.gobjCommDB.mstrCSV_Write_Title = System.String.Concat(Strings.Replace(Strings.Replace(ModH2232MT_Main.gHeaderTitle, "　", "", 1, -1, Constants.vbBinaryCompare), " ", "", 1, -1, Constants.vbBinaryCompare) + "ＣＳＶ書出し");
+            ModH2232MT_Main.gobjCommDB.mstrCSV_Write_Title = Strings.Replace(Strings.Replace(ModH2232MT_Main.gHeaderTitle, "　", "", 1, -1, Constants.vbBinaryCompare), " ", "", 1, -1, Constants.vbBinaryCompare) + "ＣＳＶ書出し";
 
             //前回指定パスを使うよう設定していたらパスを設定
             if (1 == ModH2232MT_Main.gintIniCSV_WRITE_Last) {
@@ -295,7 +285,7 @@ namespace H2232MT {
                 ModH2232MT_Main.gobjCommDB.mstrCSV_Write_Path = ModH2232MT_Main.gstrIniCSV_WRITE_PATH;
             }
 
-            ModH2232MT_Main.gobjCommDB.mstrCSV_Write_Name = System.String.Concat(Strings.Replace(Strings.Replace(ModH2232MT_Main.gHeaderTitle, "　", "", 1, -1, Constants.vbBinaryCompare), " ", "", 1, -1, Constants.vbBinaryCompare) + "_" + ModH2232MT_Main.gstrPGMID + ".csv");
+            ModH2232MT_Main.gobjCommDB.mstrCSV_Write_Name = Strings.Replace(Strings.Replace(ModH2232MT_Main.gHeaderTitle, "　", "", 1, -1, Constants.vbBinaryCompare), " ", "", 1, -1, Constants.vbBinaryCompare) + "_" + ModH2232MT_Main.gstrPGMID + ".csv";
             ModH2232MT_Main.gobjCommDB.mstrCSV_Write_Filter = "CSVファイル(*.csv)|*.CSV";
             ModH2232MT_Main.gobjCommDB.mstrCSV_Write_Filter_Chk = ".CSV";
             //ＣＳＶファイル書き込みのメイン処理を実行
